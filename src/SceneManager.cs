@@ -24,7 +24,7 @@ public class SceneManager : MonoBehaviour {
         return eBG;
     }
 	
-	public void LoadScene(string sceneName, delLoaded function) {
+	public void LoadScene(string sceneName, delLoaded function = null) {
 		// Only one callback is kept, so a second LoadScene made before the first finishes replaces
 		// it.
 		this.function = function;
