@@ -12,7 +12,7 @@ public class AssetBundleManager : MonoBehaviour
 	
 	AssetBundle bundle;
 
-	string url = "http://bundles.example/RP3D/SkyRacing/";
+	public string url = "http://bundles.example/RP3D/SkyRacing/";
 	public delegate void delegateDownLoaded(string error);
 	delegateDownLoaded function;
 

@@ -110,5 +110,6 @@ public class CarController : MonoBehaviour
 	}
 	
 	void Update () {
+		GetInput();
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class DFLinkButton : MonoBehaviour
 {
@@ -17,9 +18,21 @@ public class DFLinkButton : MonoBehaviour
     void Start()
     {
         button = new DFButton(layout, rect, string.Empty, ClickedButton, DFButton.Phase.Click);
+        StartCoroutine(DownloadImage());
+    }
+
+    IEnumerator DownloadImage()
+    {
+        WWW www = new WWW(imageURL);
+        yield return www;
+        if (www.error == null)
+        {
+            button.Init(layout, rect, rect, www.texture, ClickedButton);
+        }
     }
 
     void ClickedButton(DFElement e)
     {
+        Application.OpenURL(linkURL);
     }
 }

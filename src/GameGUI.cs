@@ -58,7 +58,7 @@ public class GameGUI : MonoBehaviour
 
     Car GetCliusCar()
     {
-        GameObject go = GameObject.Find("CliusCar");
+        GameObject go = GameObject.Find("DorvotroCar");
         if (go == null)
         {
             return null;

@@ -23,6 +23,11 @@ public class NGSpriteButton : NGElement
         this.fps = fps;
 
         this.txImages = new Texture[count];
+
+        for (int i = 0; i < count; ++i)
+        {
+            this.txImages[i] = Resources.Load(string.Format(format, i), typeof(Texture2D)) as Texture2D;
+        }
     }
 
     // 보이기, 숨기기

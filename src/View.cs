@@ -16,6 +16,8 @@ public class View : MonoBehaviour
 	//------------------------------------------------------------------------------
 	public virtual void Remove()
 	{
+		if ( view != null )
+			view.Remove();
 		view = null;
 	}
 
