@@ -5,6 +5,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -19,7 +20,7 @@ namespace UnityEngine
 
             public override string ToString()
             {
-                return (text ? "\"" + name + "\"" : name) + " " + rect + (angle == 0 ? string.Empty : " angle " + angle.ToString("F1"));
+                return (text ? "\"" + name + "\"" : name) + " " + rect + (angle == 0 ? string.Empty : " angle " + angle.ToString("F1", CultureInfo.InvariantCulture));
             }
         }
 

@@ -78,7 +78,7 @@ namespace UnityEngine
                 if (c is Transform)
                     continue;
                 Component clone = copy.AddComponent(c.GetType());
-                for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
+                for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         f.SetValue(clone, f.GetValue(c));
             }
