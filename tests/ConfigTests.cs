@@ -11,7 +11,7 @@ public class ConfigTests
         string dir = Directory.CreateTempSubdirectory().FullName;
         File.WriteAllText(Path.Combine(dir, "Config.txt"), text);
         Config config = new GameObject("UpdateManager").AddComponent<Config>();
-        config.url = "file://" + dir + "/";
+        config.url = new System.Uri(dir).AbsoluteUri + "/";
         config.StartCoroutine(config.Download());
         Engine.Frame();
         return config;

@@ -10,39 +10,44 @@ static class Play
 {
     public static string dataPath;
 
-    // Empties the world, gives PlayerPrefs a new folder with a Config.txt in it, loads the level.
-    public static void Start(string level, string config = "[LinkButton]\nurl={0}/banner.png\nlink=http://example.com/link\n")
+    // Empties the world and gives PlayerPrefs a new folder, holding Config.txt (unless null) and
+    // a banner, where the menu's Config looks; the level loads at the first frame.
+    public static void Start(string level, string config = "[LinkButton]\nurl={0}banner.png\nlink=http://example.com/link\n")
     {
         Engine.Reset();
         dataPath = Directory.CreateTempSubdirectory().FullName;
         Application.persistentDataPath = dataPath;
-        File.WriteAllText(Path.Combine(dataPath, "Config.txt"), string.Format(config, Url("")));
+        if (config != null)
+            File.WriteAllText(Path.Combine(dataPath, "Config.txt"), string.Format(config, Url("")));
         File.Copy(Path.Combine(AppContext.BaseDirectory, "Resources/SkyRacing-main/LoadingBG.png"), Path.Combine(dataPath, "banner.png"));
         SR.createdMain = false;
         SR.currentStage = 0;
         SR.currentTrack = 1;
         SR.maxTrack = 1;
-        Levels.configUrl = Url("/");
+        Levels.configUrl = Url("");
         Levels.Register();
         Application.LoadLevelAsync(level);
-        Engine.Frame();
     }
 
     public static string Url(string file)
     {
-        return new Uri(dataPath).AbsoluteUri + file;
+        return new Uri(dataPath).AbsoluteUri + "/" + file;
     }
 
     // Runs the player's commands and returns what the game printed meanwhile.
     public static string Do(params string[] commands)
+    {
+        return Output(() => Array.ForEach(commands, Player.Command));
+    }
+
+    public static string Output(Action run)
     {
         StringWriter output = new StringWriter();
         TextWriter standard = Console.Out;
         Console.SetOut(output);
         try
         {
-            foreach (string command in commands)
-                Player.Command(command);
+            run();
         }
         finally
         {
@@ -54,6 +59,11 @@ static class Play
     public static bool Shows(string name)
     {
         return Engine.drawList.Exists(d => d.name == name);
+    }
+
+    public static int Count(string name)
+    {
+        return Engine.drawList.FindAll(d => d.name == name).Count;
     }
 
     public static T Find<T>(string name) where T : Component
