@@ -8,9 +8,9 @@ public class Car : MonoBehaviour
 	public Vector3 startPosition;
 	public Quaternion startRotation;
 
-	public float topSpeed = 13.5f;
-	public float acceleration = 10.0f;
-	public float turnSpeed = 15.0f;
+	private float topSpeed = 13.5f;
+	private float acceleration = 10.0f;
+	private float turnSpeed = 15.0f;
 
 	private float speed;
 

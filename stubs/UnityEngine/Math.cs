@@ -186,7 +186,7 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        public float r, g, b;
 
         public static readonly Color white = new Color(1, 1, 1);
 
@@ -195,7 +195,6 @@ namespace UnityEngine
             this.r = r;
             this.g = g;
             this.b = b;
-            a = 1;
         }
     }
 
