@@ -14,7 +14,7 @@ public class RaceTests
 
     static bool Visible(string name)
     {
-        return GameObject.Find(name).GetComponent<Renderer>().enabled;
+        return Play.Find<Renderer>(name).enabled;
     }
 
     [Fact]
@@ -57,9 +57,9 @@ public class RaceTests
 
         Play.Do("up 400 550", "wait 0.5");
         Assert.Equal(0, Engine.drawList.Find(d => d.name == Wheel).angle);
-        Assert.Equal(0, GameObject.Find("DorvotroCar").GetComponent<Car>().steer);
+        Assert.Equal(0, Play.Find<Car>("DorvotroCar").steer);
         Play.Do("up 1248 457 1", "down 1248 630", "wait 2");
-        Assert.True(GameObject.Find("DorvotroCar").GetComponent<Car>().GetSpeed() < 0);
+        Assert.True(Play.Find<Car>("DorvotroCar").GetSpeed() < 0);
     }
 
     [Fact]
