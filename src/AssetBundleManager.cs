@@ -72,6 +72,8 @@ public class AssetBundleManager : MonoBehaviour
 			print ("LoadAssetBundle : sceneName " + sceneName);
 		
 			function (download.error);
+		} else {
+			function (null);
 		}
 	}
 	

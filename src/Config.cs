@@ -50,7 +50,7 @@ public class Config : MonoBehaviour {
     }
 
     private void Parsing( string text ) {
-        string section    = string.Empty;
+        string section    = null;
         string COMMENT    = "#";
         string[] parts    = null;
         string[] lines    = text.Split( '\n' );

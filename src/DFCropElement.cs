@@ -26,7 +26,7 @@ public class DFCropElement : DFElement {
 		float ratioX = (rect.width/(rtCrop.width-rtCrop.x));
 		float ratioY = (rect.height/(rtCrop.height-rtCrop.y));
 						 
-		GUI.BeginGroup(rect);
+		GUI.BeginGroup(GetDrawRect());
 		GUI.DrawTexture(new Rect(	- rtCrop.x * ratioX,
 									- rtCrop.y * ratioY,
 									ratioX,

@@ -111,9 +111,9 @@ public class DFElement
 
         foreach (DFElement child in childs.ToArray())
         {
-            child.Remove();
             if (child.Equals(e))
             {
+                child.Remove();
                 childs.Remove(e);
             }
         }

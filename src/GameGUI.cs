@@ -131,6 +131,7 @@ public class GameGUI : MonoBehaviour
 		if(SR.maxTrack < SR.currentTrack)
 		{//max track
 			LoadScene("menu");
+			return;
 		}
 		
         GameManager game = GetComponent<GameManager>();
@@ -209,23 +210,27 @@ public class GameGUI : MonoBehaviour
 
         SR.currentTrack++;
 
-        if (SR.maxTrack < SR.currentTrack)
+        // Only a win past the saved stage and track moves the saved progress on.
+        if (PlayerPrefs.GetInt("UnlockStage") < SR.currentStage || (PlayerPrefs.GetInt("UnlockStage") == SR.currentStage && PlayerPrefs.GetInt("UnlockTrack") < SR.currentTrack))
         {
-            if (SR.MaxStage <= SR.currentStage)
+            if (SR.maxTrack < SR.currentTrack)
             {
-                PlayerPrefs.SetInt("UnlockStage", SR.MaxStage);
-                PlayerPrefs.SetInt("UnlockTrack", SR.currentTrack - 1);
+                if (SR.MaxStage <= SR.currentStage)
+                {
+                    PlayerPrefs.SetInt("UnlockStage", SR.MaxStage);
+                    PlayerPrefs.SetInt("UnlockTrack", SR.currentTrack - 1);
+                }
+                else
+                {
+                    PlayerPrefs.SetInt("UnlockStage", SR.currentStage + 1);
+                    PlayerPrefs.SetInt("UnlockTrack", 1);
+                }
             }
             else
             {
-                PlayerPrefs.SetInt("UnlockStage", SR.currentStage + 1);
-                PlayerPrefs.SetInt("UnlockTrack", 1);
+                PlayerPrefs.SetInt("UnlockStage", SR.currentStage);
+                PlayerPrefs.SetInt("UnlockTrack", SR.currentTrack);
             }
-        }
-        else
-        {
-            PlayerPrefs.SetInt("UnlockStage", SR.currentStage);
-            PlayerPrefs.SetInt("UnlockTrack", SR.currentTrack);
         }
 
         debugText = "success 2";
@@ -398,7 +403,6 @@ public class GameGUI : MonoBehaviour
 
         if (0 < DFInput.GetCount())
         {
-            view.Update();
             DFTouch t = DFInput.GetTouch(0);
             if (t.phase == DFTouch.TouchPhase.Began)
             {

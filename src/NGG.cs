@@ -81,12 +81,12 @@ public class NGG
     // 텍스처 그리기
     public static void DrawTextureRatio(NGGUI.LAYOUT layoutType, Rect rect, Texture texture, bool showDebug = false)
     {
-        if (rect.width == 0)
+        if (rect.width == 0 && texture != null)
         {
             rect.width = texture.width;
         }
 
-        if (rect.height == 0)
+        if (rect.height == 0 && texture != null)
         {
             rect.height =  texture.height;
         }

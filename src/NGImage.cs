@@ -28,7 +28,7 @@ public class NGImage : NGElement
     //
     override public void DrawMe(bool showLog = false)
     {
-        if (hide == true)
+        if (hide == true || this.show == false)
             return;
 
         if (texture == null)

@@ -23,7 +23,7 @@ public class NGJson
 
             if (t[0][0] == '\"')
             {
-                string[] zz = t[0].Split('\"');
+                string[] zz = s[1].Split('\"');
                 t[0] = zz[1];
             }
 

@@ -7,7 +7,7 @@ public class ParkingTrigger : MonoBehaviour {
 	public bool bSendMessage = false;
 	
 	Car car;
-	static int currStep = 1;
+	int currStep = 1;
 	
 	int successStep = 0;
 	int totalStep = 1;

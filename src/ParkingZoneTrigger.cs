@@ -39,7 +39,7 @@ using UnityEngine;
 			
 			}
 			if (bSendMessage && IsEnter () && targetMessage) {
-				this.SendMessage("MsgEntered", this.animationIndex);
+				targetMessage.SendMessage("MsgEntered", this.animationIndex);
 			}
 		}
 		

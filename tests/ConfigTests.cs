@@ -23,7 +23,7 @@ public class ConfigTests
         Config config = Download("top=1\r\n[A]\r\n# note\r\n\r\nkey=v=w\r\nbare\r\n[B]\nkey = x\n");
 
         Assert.True(config.Downloaded);
-        Assert.Equal("1", config.GetValue("", "top"));
+        Assert.Equal("1", config.GetValue("ROOT", "top"));
         Assert.Equal("v=w", config.GetValue("A", "key"));
         Assert.Null(config.GetValue("A", "bare"));
         Assert.Null(config.GetValue("A", "# note"));

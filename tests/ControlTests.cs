@@ -56,10 +56,14 @@ public class ControlTests
         Engine.Frame();
         Assert.Null(error);
         Assert.True(bundles.ExistFile(name + ".unity3d"));
-        error = "none";
-        bundles.StartCoroutine(bundles.LoadAssetBundle(name, e => error = e));
-        Engine.Frame();
-        Assert.Null(error);
+        // The second load finds the bundle loaded already, and answers too.
+        for (int i = 0; i < 2; i++)
+        {
+            error = "none";
+            bundles.StartCoroutine(bundles.LoadAssetBundle(name, e => error = e));
+            Engine.Frame();
+            Assert.Null(error);
+        }
         bundles.Delete(name);
         Assert.False(bundles.ExistFile(name + ".unity3d"));
 
@@ -73,8 +77,19 @@ public class ControlTests
     public void DFControlsDrawAndClick()
     {
         Fresh();
-        new DFCropElement(DFGUI.LayOut.LeftTop, new Rect(10, 20, 100, 50), new Rect(0.25f, 0, 0.75f, 1), Image).Draw();
-        Assert.Equal(new Rect(-40, 20, 200, 50).ToString(), Engine.drawList[0].rect.ToString());
+        DFElement parent = new DFElement(DFGUI.LayOut.LeftTop, new Rect(100, 100, 300, 300), string.Empty);
+        DFElement crop = parent.Add(new DFCropElement(DFGUI.LayOut.LeftTop, new Rect(10, 20, 100, 50), new Rect(0.25f, 0, 0.75f, 1), Image));
+        crop.Draw();
+        Assert.Equal(new Rect(60, 120, 200, 50).ToString(), Engine.drawList[0].rect.ToString());
+
+        // Removing one child empties its own children alone.
+        DFElement gone = parent.Add(new DFElement(DFGUI.LayOut.LeftTop, new Rect(0, 0, 10, 10), string.Empty));
+        gone.Add(new DFElement(DFGUI.LayOut.LeftTop, new Rect(0, 0, 10, 10), string.Empty));
+        crop.Add(new DFElement(DFGUI.LayOut.LeftTop, new Rect(0, 0, 10, 10), string.Empty));
+        parent.Remove(gone);
+        Assert.Equal(new[] { crop }, parent.childs);
+        Assert.Single(crop.childs);
+        Assert.Empty(gone.childs);
 
         DFSprite sprite = new DFSprite(DFGUI.LayOut.LeftTop, new Rect(0, 0, 56, 56), "SkyRacing-main/LoadingIcon{0}", 8, 20f);
         HashSet<string> frames = new HashSet<string>();
@@ -159,6 +174,9 @@ public class ControlTests
         for (int i = 0; i < 40; i++)
             blink.Draw();
         Assert.EndsWith("digits/5@0", Drawn());
+        blink.Show(false);
+        blink.Draw();
+        Assert.Equal("", Drawn());
 
         new NGLabel(NGGUI.LAYOUT.LayoutLT, new Rect(5, 5, 100, 20), "hello", new GUIStyle()).Draw();
         new NGEdit(NGGUI.LAYOUT.LayoutLT, new Rect(0, 0, 100, 20), null, "abc", new GUIStyle(), null, true).Draw();

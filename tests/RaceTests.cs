@@ -17,6 +17,16 @@ public class RaceTests
         return Play.Find<Renderer>(name).enabled;
     }
 
+    class Receiver : MonoBehaviour
+    {
+        public int entered = -1;
+
+        void MsgEntered(int index)
+        {
+            entered = index;
+        }
+    }
+
     [Fact]
     public void RaceStartsWithTheCountdownAtTheTrackStart()
     {
@@ -108,7 +118,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void FinishOfTheLastStageKeepsItsLastTrack()
+    public void FinishKeepsTheFurthestProgress()
     {
         Play.Start("stage2");
         SR.currentStage = 2;
@@ -117,6 +127,16 @@ public class RaceTests
         Play.Do("wait 5", "trigger DorvotroCar Finish");
         Assert.Equal(2, PlayerPrefs.GetInt("UnlockStage"));
         Assert.Equal(6, PlayerPrefs.GetInt("UnlockTrack"));
+
+        // A win on an earlier track leaves the saved progress as it was.
+        Play.Start("stage1");
+        SR.currentStage = 1;
+        SR.maxTrack = 6;
+        PlayerPrefs.SetInt("UnlockStage", 2);
+        PlayerPrefs.SetInt("UnlockTrack", 3);
+        Play.Do("wait 5", "trigger DorvotroCar Finish");
+        Assert.Equal(2, PlayerPrefs.GetInt("UnlockStage"));
+        Assert.Equal(3, PlayerPrefs.GetInt("UnlockTrack"));
     }
 
     [Fact]
@@ -155,10 +175,17 @@ public class RaceTests
     public void ParkingZonesComeOneAfterAnother()
     {
         Play.Start("stage0");
-        Play.Do("wait 5", "trigger Wheel1 Zone1", "trigger Wheel2 Zone1", "trigger Wheel3 Zone1", "wait 0.5");
+        Play.Do("wait 5");
+        ParkingZoneTrigger zone = Play.Find<ParkingZoneTrigger>("Zone1");
+        zone.bSendMessage = true;
+        zone.animationIndex = 7;
+        zone.targetMessage = new GameObject("Target");
+        Receiver target = zone.targetMessage.AddComponent<Receiver>();
+        Play.Do("trigger Wheel1 Zone1", "trigger Wheel2 Zone1", "trigger Wheel3 Zone1", "wait 0.5");
         Assert.Null(GameObject.Find("Zone2"));
         Play.Do("trigger Wheel4 Zone1", "wait 0.1");
         Assert.Null(GameObject.Find("Zone2"));
+        Assert.Equal(7, target.entered);
         Play.Do("wait 0.2");
         Assert.NotNull(GameObject.Find("Zone2"));
         Assert.Null(GameObject.Find("Zone1"));

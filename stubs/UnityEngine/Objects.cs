@@ -160,6 +160,13 @@ namespace UnityEngine
             get { return GetComponent<AudioSource>(); }
         }
 
+        // Calls the named method, whatever its access, on each script of the object.
+        public void SendMessage(string methodName, object value)
+        {
+            if (!Engine.Send(this, methodName, value))
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
         internal void Collect<T>(List<T> found)
         {
             foreach (Component c in components)
@@ -211,11 +218,9 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        // Calls the named method, whatever its access, on each script of the object.
         public void SendMessage(string methodName, object value)
         {
-            if (!Engine.Send(gameObject, methodName, value))
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            gameObject.SendMessage(methodName, value);
         }
     }
 
