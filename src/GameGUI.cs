@@ -56,7 +56,7 @@ public class GameGUI : MonoBehaviour
         }
     }
 
-    Car GetCliusCar()
+    Car GetCar()
     {
         GameObject go = GameObject.Find("DorvotroCar");
         if (go == null)
@@ -84,7 +84,7 @@ public class GameGUI : MonoBehaviour
 
     void ChangedAngle(float angle)
     {
-        Car car = GetCliusCar();
+        Car car = GetCar();
 
         if (car != null)
         {
@@ -95,25 +95,25 @@ public class GameGUI : MonoBehaviour
     void DownAcc(DFElement e)
     {
         Debug.Log("DownAcc");
-        GetCliusCar().throttle = 1.0f;
+        GetCar().throttle = 1.0f;
     }
 
     void UpAcc(DFElement e)
     {
-        Debug.Log("UpAcc : " + GetCliusCar());
-        GetCliusCar().throttle = 0.0f;
+        Debug.Log("UpAcc : " + GetCar());
+        GetCar().throttle = 0.0f;
     }
 
     void DownBrake(DFElement e)
     {
         Debug.Log("DownBrake");
-        GetCliusCar().throttle = -1.0f;
+        GetCar().throttle = -1.0f;
     }
 
     void UpBrake(DFElement e)
     {
         Debug.Log("UpBrake");
-        GetCliusCar().throttle = 0.0f;
+        GetCar().throttle = 0.0f;
     }
 
     void ClickedRetry(DFElement e)
