@@ -23,9 +23,9 @@ public class CarController : MonoBehaviour
 			if( 0 < demage) {
 				GameObject mainCamera = GameObject.Find("Main Camera");
 				if( mainCamera != null ) {
-					GameGUI ggg = mainCamera.GetComponent<GameGUI>();
-					if( ggg != null ) {
-						ggg.ShowFail();
+					GameGUI gameGUI = mainCamera.GetComponent<GameGUI>();
+					if( gameGUI != null ) {
+						gameGUI.ShowFail();
 					}
 				}
 				ShowFullAd();
@@ -34,9 +34,9 @@ public class CarController : MonoBehaviour
 			Debug.Log("Success");
 			GameObject mainCamera = GameObject.Find("Main Camera");
 			if( mainCamera != null ) {
-				GameGUI gg = mainCamera.GetComponent<GameGUI>();
-				if( gg != null ) {
-					gg.ShowSuccess();
+				GameGUI gameGUI = mainCamera.GetComponent<GameGUI>();
+				if( gameGUI != null ) {
+					gameGUI.ShowSuccess();
 				}
 			}
 			ShowFullAd();

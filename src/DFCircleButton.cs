@@ -154,11 +154,11 @@ public class DFCircleButton : DFButton {
 		if( (bMouseDown==false) && angle != 0) {
 			// At 10 degrees with aps 360 and 0.016 s frames, the angle drops to 4.24, then would
 			// reach -1.52, so the sign change snaps it to 0.
-			var mm = angle - Mathf.Sign(angle)*aps * Time.deltaTime;
-			if( Mathf.Sign(angle) != Mathf.Sign(mm) ) {
+			var nextAngle = angle - Mathf.Sign(angle)*aps * Time.deltaTime;
+			if( Mathf.Sign(angle) != Mathf.Sign(nextAngle) ) {
 				angle = 0;
 			} else {
-				angle = mm;
+				angle = nextAngle;
 			}
 			
 			if( ChangedAngle != null ) {

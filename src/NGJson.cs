@@ -23,8 +23,8 @@ public class NGJson
 
             if (t[0][0] == '\"')
             {
-                string[] zz = s[1].Split('\"');
-                t[0] = zz[1];
+                string[] quoted = s[1].Split('\"');
+                t[0] = quoted[1];
             }
 
             return t[0];
