@@ -26,7 +26,7 @@ public class DFToggleButton : DFButton
             return;
         }
 
-        if (!enabled && (bool)disableTexture)
+        if (!enabled && disableTexture)
         {
             GUI.DrawTexture(GetDrawRect(), disableTexture);
         }

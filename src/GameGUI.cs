@@ -418,9 +418,6 @@ public class GameGUI : MonoBehaviour
 
         GUI.matrix = DFGUI.mat;
         view.Draw();
-
-        GUIStyle style = new GUIStyle();
-        style.fontSize = 40;
     }
 
     void GoogleAnalyticsPlayLog()

@@ -111,9 +111,7 @@ namespace NG
 
         public static NGRect Layout(LAYOUT layoutType, NGRect rect, NGSize size)
         {
-            NGRect newRect = new NGRect();
-
-            newRect = rect;
+            NGRect newRect = rect;
 
             if (layoutType == LAYOUT.LayoutLT)
             {
